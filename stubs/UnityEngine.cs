@@ -136,7 +136,7 @@ namespace UnityEngine
     {
         public static Dictionary<string, float> axes = new();
 
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : throw new ArgumentException(axisName);
+        public static float GetAxis(string axisName) => axes[axisName];
     }
 
     public static class Application

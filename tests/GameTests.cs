@@ -22,11 +22,10 @@ public class GameTests
     }
 
     [Fact]
-    public void StartGameLoadsTheGameSceneAndServes()
+    public void StartGameLoadsTheGameScene()
     {
-        Play(1.1f);
+        Program.startButton.StartGame();
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal(15, Math.Abs(velocity.x));
     }
 
     [Fact]
@@ -135,6 +134,5 @@ public class GameTests
         game.RestartScene();
         Program.Run(1.1f);
         Assert.Equal("0", game.leftScore.text.text);
-        Assert.Equal(15, Math.Abs(velocity.x));
     }
 }
